@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class UnpauseGame : MonoBehaviour
+{
+	private bool pressed;
+	public GameObject pauseButton;
+	public GameObject pausePopup, counter;
+
+	void OnMouseDown()
+	{
+		pressed = true;
+		transform.localScale = new Vector3(0.9f, 0.9f, 0);
+		if(SoundManager.sound)
+			SoundManager.buttonSound.audio.Play();
+	}
+
+	void OnMouseExit()
+	{
+		pressed = false;
+		transform.localScale = new Vector3(1f, 1f, 0);
+		
+	}
+	
+	/// <summary>
+	/// Restores the pause icon and plays the popup backwards from its end. gamePaused and
+	/// gameStarted are not changed here.
+	/// </summary>
+	void UnpauseGameClicked()
+	{
+		transform.localScale = new Vector3(1f, 1f, 0);
+		pauseButton.transform.GetChild(0).GetComponent<SpriteRenderer>().enabled = true;
+		pauseButton.transform.GetChild(1).GetComponent<SpriteRenderer>().enabled = false;
+
+		pausePopup.animation["PopupArriving"].speed = -1;
+		pausePopup.animation["PopupArriving"].normalizedTime = 1;
+		pausePopup.animation.Play("PopupArriving");
+	}
+	
+	void OnMouseUp()
+	{
+		
+		if(pressed)
+		{
+			pressed = false;
+			UnpauseGameClicked();
+		}
+	}
+}
