@@ -7,11 +7,14 @@ public class PlayButton : MonoBehaviour
 	// Use this for initialization
 	void Awake()
 	{
+		GooglePlayGames.PlayGamesPlatform.Activate();
+		FB.Init();
 		ZenvirixCMS.Instance.ShowBanner(1);
 		// The interstitial check is skipped once startInterstitialShown is set.
 		if(!GlobalVariables.startInterstitialShown)
 		{
 			ZenvirixCMS.Instance.IsInterstitialAvailable(3);
+			GlobalVariables.startInterstitialShown = true;
 		}
 }
 	void Start()

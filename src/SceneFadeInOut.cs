@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class SceneFadeInOut : MonoBehaviour
+{
+	public float fadeSpeed = 2f;
+	public bool sceneStarting = true;
+	// 1 is black; nothing draws it
+	public float alpha = 1;
+
+	void Update()
+	{
+		if(sceneStarting)
+		{
+			StartScene();
+		}
+	}
+
+	void StartScene()
+	{
+		alpha = Mathf.Lerp(alpha, 0, fadeSpeed * Time.deltaTime);
+		if(alpha <= 0.05f)
+		{
+			alpha = 0;
+			sceneStarting = false;
+		}
+	}
+
+	/// <summary>
+	/// Fades out, then loads the level, the menu's only way on. Called every frame until the scene
+	/// changes.
+	/// </summary>
+	public void EndScene()
+	{
+		alpha = Mathf.Lerp(alpha, 1, fadeSpeed * Time.deltaTime);
+		if(alpha >= 0.95f)
+		{
+			Application.LoadLevel("Level");
+		}
+	}
+}
