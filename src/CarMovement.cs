@@ -128,6 +128,7 @@ public class CarMovement : MonoBehaviour
 			anim.SetTrigger("GameOver");
 			if(GameObject.Find("InGameButtons") != null)
 			{
+				GameObject.Find("PauseButton").GetComponent<PauseButton>().GameOver();
 				GameObject.Find("InGameButtons").SetActive(false);
 			}
 		}
@@ -149,6 +150,12 @@ public class CarMovement : MonoBehaviour
 			return;
 		}
 		MoveCar();
+		// The tutorial ends for good once the car reaches startPosition
+		if(tutorial && transform.position.z >= startPosition)
+		{
+			tutorial = false;
+			PlayerPrefs.SetInt("Tutorial", 1);
+		}
 		if(!dead && !tutorial)
 		{
 			// The cast applies to z alone. With the tutorial offset of 45, z = 145.7 gives 100.

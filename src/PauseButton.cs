@@ -98,6 +98,24 @@ public class PauseButton : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The popup for the end of the run: the high score is saved when beaten, and replay is offered.
+	/// </summary>
+	public void GameOver()
+	{
+		if(GlobalVariables.driveDistance > PlayerPrefs.GetInt("HighScore"))
+		{
+			PlayerPrefs.SetInt("HighScore", GlobalVariables.driveDistance);
+		}
+		pausePopup.transform.Find("GameOverText").GetComponent<TextMesh>().text = "GAME OVER";
+		highScoreText.GetComponent<TextMesh>().text = "High Score: " + PlayerPrefs.GetInt("HighScore").ToString();
+		GameObject.Find("MetersText").GetComponent<TextMesh>().text = GlobalVariables.driveDistance.ToString();
+		continueButton.SetActive(false);
+		replayButton.SetActive(true);
+		pausePopup.animation["PopupArriving"].speed = 1;
+		pausePopup.animation.Play("PopupArriving");
+	}
+
+	/// <summary>
 	/// The collider follows gameStarted, so the button only responds while a run is in progress.
 	/// </summary>
 	void Update()

@@ -22,6 +22,13 @@ public class SceneFadeInOut : MonoBehaviour
 		{
 			alpha = 0;
 			sceneStarting = false;
+			// The level's run starts once it is in view
+			if(Application.loadedLevelName == "Level")
+			{
+				GlobalVariables.gameStarted = true;
+				GlobalVariables.gamePaused = false;
+				GlobalVariables.speed = 10;
+			}
 		}
 	}
 

@@ -209,7 +209,13 @@ namespace UnityEngine
 
 	public class TextMesh : Component
 	{
-		public string text;
+		string shown;
+
+		public string text
+		{
+			get { return shown; }
+			set { shown = value; Console.WriteLine("text " + gameObject.name + ": " + value); }
+		}
 	}
 
 	public class Collider : Behaviour
