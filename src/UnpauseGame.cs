@@ -22,8 +22,7 @@ public class UnpauseGame : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Restores the pause icon and plays the popup backwards from its end. gamePaused and
-	/// gameStarted are not changed here.
+	/// Restores the pause icon, plays the popup backwards from its end and lets the run go on.
 	/// </summary>
 	void UnpauseGameClicked()
 	{
@@ -34,6 +33,11 @@ public class UnpauseGame : MonoBehaviour
 		pausePopup.animation["PopupArriving"].speed = -1;
 		pausePopup.animation["PopupArriving"].normalizedTime = 1;
 		pausePopup.animation.Play("PopupArriving");
+		GlobalVariables.gamePaused = false;
+		GlobalVariables.gameStarted = true;
+		pauseButton.GetComponent<PauseButton>().player.GetComponent<CarMovement>().enabled = true;
+		if(SoundManager.sound)
+			SoundManager.carEngineSound.audio.Play();
 	}
 	
 	void OnMouseUp()

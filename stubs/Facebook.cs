@@ -15,7 +15,7 @@ public class FBResult
 
 public static class FB
 {
-	public static string AppId = "stand-in";
+	public static string AppId { get { return "stand-in"; } }
 	// A test sets it to make the logins cancel
 	public static bool cancelLogin;
 	static bool initialised, loggedIn;

@@ -15,13 +15,18 @@ public abstract class GameTest
 	protected GameTest()
 	{
 		PlayerPrefs.DeleteAll();
-		foreach(FieldInfo field in typeof(GlobalVariables).GetFields())
-			field.SetValue(null, Activator.CreateInstance(field.FieldType));
+		Reset(typeof(GlobalVariables));
+		Reset(typeof(FB));
+		Reset(typeof(Social));
 		SoundManager.sound = SoundManager.music = true;
-		FB.Init();
-		FB.Logout();
-		FB.cancelLogin = false;
 		Console.SetOut(output);
+	}
+
+	// Every static field of the type back to its default
+	static void Reset(Type type)
+	{
+		foreach(FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
 	}
 
 	// Runs the example's commands, the first time after it starts at the menu; gives what it printed
