@@ -30,9 +30,7 @@ public class BackToMainMenuButton : MonoBehaviour
 			transform.localScale = new Vector3(1f, 1f, 0);
 			pressed = false;
 			backToMenuPressed = true;
-			// The level load is requested first. Update then asks the fader to end the scene on
-			// every frame while this object remains.
-			Application.LoadLevel("MainMenu");
+			// Update then asks the fader, every frame, to fade out and load the menu
 		}
 	}
 	
@@ -40,7 +38,7 @@ public class BackToMainMenuButton : MonoBehaviour
 	{
 		if(backToMenuPressed)
 		{
-			GameObject.Find("ScreenFader").GetComponent<SceneFadeInOut>().EndScene();
+			GameObject.Find("ScreenFader").GetComponent<SceneFadeInOut>().EndScene("MainMenu");
 		}
 	}
 }

@@ -35,7 +35,6 @@ public class ReplayLevel : MonoBehaviour
 			GlobalVariables.gameOver = false;
 			GlobalVariables.driveDistance = 0;
 			replayPressed = true;
-			Application.LoadLevel("Level");
 		}
 	}
 	

@@ -12,13 +12,16 @@ public class SaveNameButton : MonoBehaviour
 	void OnMouseDown()
 	{
 		pressed = true;
-		// Scale changes are relative: 0.1 smaller on press, 0.1 larger on exit or release.
+		// Scale changes are relative: 0.1 smaller on press, 0.1 larger when that press ends.
 		transform.localScale -= new Vector3(0.1f, 0.1f, 0);
 	}
 	void OnMouseExit()
 	{
-		pressed = false;
-		transform.localScale += new Vector3(0.1f, 0.1f, 0);
+		if(pressed)
+		{
+			pressed = false;
+			transform.localScale += new Vector3(0.1f, 0.1f, 0);
+		}
 	}
 	void OnMouseUp()
 	{

@@ -33,15 +33,16 @@ public class SceneFadeInOut : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fades out, then loads the level, the menu's only way on. Called every frame until the scene
-	/// changes.
+	/// Fades out, then loads the level, or the scene given. Called every frame until the scene
+	/// changes; it ends any fade-in.
 	/// </summary>
-	public void EndScene()
+	public void EndScene(string level = "Level")
 	{
+		sceneStarting = false;
 		alpha = Mathf.Lerp(alpha, 1, fadeSpeed * Time.deltaTime);
 		if(alpha >= 0.95f)
 		{
-			Application.LoadLevel("Level");
+			Application.LoadLevel(level);
 		}
 	}
 }

@@ -34,8 +34,13 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void SaveNameButtonClosesTheInitialsPopup()
+	public void SaveNameButtonClosesTheInitialsPopup_LeavingItKeepsItsSize()
 	{
 		Assert.Contains("animation PopupInitialsAnimatioon on PopupInitials, speed -1", Do("click PlayButton", "wait 1", "click SaveNameButton"));
+		GameObject button = GameObject.Find("SaveNameButton");
+		Vector3 size = button.transform.localScale;
+		button.SendMessage("OnMouseExit");
+		Do("slide SaveNameButton");
+		Assert.Equal(size.x, button.transform.localScale.x);
 	}
 }

@@ -8,7 +8,7 @@ public class MenuTests : GameTest
 	{
 		Assert.DoesNotContain("scene Level", Do("wait 2", "click PlayButton", "wait 0.5"));
 		Assert.Contains("scene Level loaded", Do("wait 1.5"));
-		Do("click BackToMainMenuButton");
+		Do("click BackToMainMenuButton", "wait 2");
 		Assert.Contains("quit", Do("key escape"));
 		Assert.True(Application.quit);
 	}
@@ -19,7 +19,7 @@ public class MenuTests : GameTest
 		string launch = Do();
 		Assert.Contains("ad: banner 1 shown", launch);
 		Assert.Contains("ad: interstitial 3 asked for", launch);
-		string back = Do("click PlayButton", "wait 1", "click BackToMainMenuButton");
+		string back = Do("click PlayButton", "wait 1", "click BackToMainMenuButton", "wait 2");
 		Assert.Contains("scene MainMenu loaded", back);
 		Assert.Contains("ad: banner 1 shown", back);
 		Assert.DoesNotContain("interstitial", back);
@@ -31,7 +31,7 @@ public class MenuTests : GameTest
 		Assert.Contains("sound stops: ThemeSound", Do("click MusicButton"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Music"));
 		Assert.True(GameObject.Find("MusicOff").GetComponent<SpriteRenderer>().enabled);
-		Assert.DoesNotContain("ThemeSound", Do("click PlayButton", "wait 1", "click BackToMainMenuButton"));
+		Assert.DoesNotContain("ThemeSound", Do("click PlayButton", "wait 1", "click BackToMainMenuButton", "wait 2"));
 		Assert.True(GameObject.Find("MusicOff").GetComponent<SpriteRenderer>().enabled);
 		Assert.Contains("sound: ThemeSound", Do("click MusicButton"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Music"));
@@ -46,7 +46,7 @@ public class MenuTests : GameTest
 		Assert.Contains("sound: ThemeSound", level);
 		Assert.DoesNotContain("ButtonSound", level);
 		Assert.DoesNotContain("CarEngineSound", level);
-		Do("click BackToMainMenuButton", "click SoundButton");
+		Do("click BackToMainMenuButton", "wait 2", "click SoundButton");
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
 		Assert.Contains("sound: ButtonSound", Do("click SoundButton"));
 	}

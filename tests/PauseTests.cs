@@ -58,7 +58,7 @@ public class PauseTests : GameTest
 	public void BackKeyPausesTheRun_AlsoAfterAPausedRunWentBackToTheMenu()
 	{
 		AssertPaused(Do("click PlayButton", "wait 3", "key escape"));
-		Do("click BackToMainMenuButton", "click PlayButton", "wait 3");
+		Do("click BackToMainMenuButton", "wait 2", "click PlayButton", "wait 3");
 		AssertPaused(Do("key escape"));
 	}
 

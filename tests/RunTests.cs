@@ -68,7 +68,7 @@ public class RunTests : GameTest
 		Do("click ReplayButton");
 		Assert.Equal(0, GlobalVariables.driveDistance);
 		Assert.False(GlobalVariables.gameOver);
-		Do("wait 2");
+		Do("wait 4");
 		Assert.True(GlobalVariables.gameStarted);
 		Assert.InRange(GlobalVariables.driveDistance, 1, best - 1);
 		Assert.Contains("High Score: " + best, Do("hit Obstacle2"));
