@@ -329,11 +329,10 @@ namespace UnityEngine
 		public static bool quit;
 		internal static string pending;
 
-		// Takes effect at the end of the frame; the first request of a frame wins
+		// Takes effect at the end of the frame
 		public static void LoadLevel(string name)
 		{
-			if(pending == null)
-				pending = name;
+			pending = name;
 		}
 
 		public static void Quit()
